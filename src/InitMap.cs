@@ -219,8 +219,6 @@ public class InitMap : MonoBehaviour {
             obj.transform.SetParent(parentMapFront.transform);
         }
 
-        DataManager.Instance.hintFlag = false;
-
     }
     // Update is called once per frame
     void Update () {

@@ -84,8 +84,6 @@ namespace UnityEngine
         public static int seed { set { random = new System.Random(value); } }
         /// <summary>The maximum is left out.</summary>
         public static int Range(int min, int max) => random.Next(min, max);
-        /// <summary>The maximum can come out.</summary>
-        public static float Range(float min, float max) => min + (max - min) * (random.Next((1 << 24) + 1) / (float)(1 << 24));
     }
 
     /// <summary>The "Fire1" button and mousePosition follow the pointer that the host presses, moves and releases.</summary>
@@ -261,7 +259,6 @@ namespace UnityEngine
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public Transform root => parent == null ? this : parent.root;
         public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
