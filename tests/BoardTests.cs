@@ -120,7 +120,9 @@ public class BoardTests
         Play.Do("tap HINT");
         Assert.Equal((0, 0, "0"), (game.hintCount, PlayerPrefs.GetInt("HINT_COUNT"), Play.Get<Text>("HintCount").text));
 
-        game = Play.Board("tutorial", 3, ("CLEAR_TUTORIAL_MAX", 2), ("ETERNAL_HINT_FLAG", 1));
+        Play.Begin("TitleScene", true, ("CLEAR_TUTORIAL_MAX", 2));
+        Play.Buy(Purchaser.kProductIDEternalHint);
+        game = Play.ToBoard("tutorial", 3);
         Assert.Equal("99", Play.Get<Text>("HintCount").text);
         Play.Do("tap HINT");
         Assert.Equal((1, 10), (game.hintCount, PlayerPrefs.GetInt("HINT_COUNT")));
@@ -164,7 +166,9 @@ public class BoardTests
     [Fact]
     public void ReplayedClearKeepsTotalAndMaxAndRemovedAdsStayHidden()
     {
-        Play.Board("tutorial", 1, ("CLEAR_TUTORIAL_MAX", 3), ("CLEAR_TUTORIAL_0001", 1), ("CLEAR_TOTAL", 3), ("HIDDEN_AD_FLAG", 1));
+        Play.Begin("TitleScene", true, ("CLEAR_TUTORIAL_MAX", 3), ("CLEAR_TUTORIAL_0001", 1), ("CLEAR_TOTAL", 3));
+        Play.Buy(Purchaser.kProductIDHiddenAd);
+        Play.ToBoard("tutorial", 1);
         string printed = Play.Do("swipe right", "swipe right");
         Assert.Equal(new[] { 3, 3, 4 }, new[] { "CLEAR_TOTAL", "CLEAR_TUTORIAL_MAX", "CLEAR_MOVIE_COUNT" }.Select(k => PlayerPrefs.GetInt(k)));
         Assert.DoesNotContain("[leaderboard]", printed);

@@ -33,8 +33,20 @@ public static class Play
     public static GameController Board(string mode, int stage, params (string, int)[] saved)
     {
         Begin("TitleScene", true, saved);
+        return ToBoard(mode, stage);
+    }
+
+    public static GameController ToBoard(string mode, int stage)
+    {
         Do("tap START", "tap " + mode, "tap Stage" + stage);
         return Camera.main.GetComponent<GameController>();
+    }
+
+    /// <summary>This test's own purchase, restored from the store stand-in through the title's shop.</summary>
+    public static void Buy(string productId)
+    {
+        AppStore.bought.Add(productId);
+        Camera.main.GetComponent<TitleController>().iapObject.GetComponent<Purchaser>().RestorePurchases();
     }
 
     /// <summary>Runs commands and returns what they printed.</summary>

@@ -95,7 +95,8 @@ public class TitleTests
         Assert.All(items, name => Assert.Equal("[sound] effect se_enter_001\n", Play.Do("tap " + name)));
 
         Play.Begin();
-        AppStore.bought.UnionWith(new[] { Purchaser.kProductIDEternalHint, Purchaser.kProductIDHiddenAd });
+        AppStore.bought.Add(Purchaser.kProductIDEternalHint);
+        AppStore.bought.Add(Purchaser.kProductIDHiddenAd);
         Play.Do("tap SETTING");
         Child(Camera.main.GetComponent<TitleController>().settingObject, "SETTING_RESTORE").GetComponent<ButtonTitle>().ButtonTouch();
         Assert.Equal(1, PlayerPrefs.GetInt("ETERNAL_HINT_FLAG"));
