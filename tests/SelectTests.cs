@@ -6,7 +6,7 @@ using Xunit;
 public class SelectTests
 {
     static Transform Part(string mode, string name) => Play.Find(mode).transform.Cast<Transform>().First(t => t.gameObject.name == name);
-    static bool Shown(string mode, string name) => Part(mode, name).gameObject.activeSelf;
+    static bool Shown(string mode, string name) => Part(mode, name).gameObject.activeInHierarchy;
 
     [Fact]
     public void ModeListShowsProgressAndDifficultyAndLoadsTheStageList()
