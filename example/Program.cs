@@ -64,11 +64,12 @@ public static class Program
             return;
         }
         var data = new PointerEventData();
+        EventTrigger[] triggers = g?.GetComponents<EventTrigger>() ?? new EventTrigger[0];
         Input.Press(g == null ? centre : centre + g.transform.position);
-        foreach (EventTrigger trigger in g?.GetComponents<EventTrigger>() ?? new EventTrigger[0]) trigger.OnPointerDown(data);
+        foreach (EventTrigger trigger in triggers) trigger.OnPointerDown(data);
         Engine.Frame(frame);
         Input.Release();
-        foreach (EventTrigger trigger in g?.GetComponents<EventTrigger>() ?? new EventTrigger[0]) trigger.OnPointerUp(data);
+        foreach (EventTrigger trigger in triggers) trigger.OnPointerUp(data);
         Button button = g?.GetComponent<Button>();
         if (button != null && button.interactable && g.activeInHierarchy) button.onClick.Invoke();
         Engine.Frame(frame);

@@ -45,10 +45,10 @@ public static class Scenes
         return g;
     }
 
-    static GameObject Press(string name, GameObject parent, float x, float y, UnityAction onClick = null, bool pressIn = true)
+    static GameObject Press(string name, GameObject parent, float x, float y, bool pressIn = true)
     {
         GameObject g = Picture(name, parent, x, y);
-        g.AddComponent<Button>().onClick.AddListener(onClick);
+        g.AddComponent<Button>();
         if (pressIn) g.AddComponent<ButtonScale>();
         return g;
     }
@@ -130,7 +130,7 @@ public static class Scenes
             mode.imageCheck = Picture("Check", g, 200);
             Click(g, mode.ButtonTouch);
         }
-        Press("BACK", canvas, 0, -800, controller.ButtonTouch);
+        Click(Press("BACK", canvas, 0, -800), controller.ButtonTouch);
     }
 
     static void Stage()
@@ -190,7 +190,7 @@ public static class Scenes
         game.button = new GameObject[4];
         for (UIController.UI_TYPE type = UIController.UI_TYPE.BACK; type <= UIController.UI_TYPE.HINT; type++)
         {
-            GameObject g = game.button[(int)type] = Press(type.ToString(), canvas, 200 * (int)type - 300, -800, null, type != UIController.UI_TYPE.RETRY);
+            GameObject g = game.button[(int)type] = Press(type.ToString(), canvas, 200 * (int)type - 300, -800, type != UIController.UI_TYPE.RETRY);
             UIController ui = g.AddComponent<UIController>();
             ui.type = type;
             ui.gameController = game;
@@ -206,7 +206,11 @@ public static class Scenes
         resultController.gameController = game;
         resultController.fadeFlag = true;
         resultController.back = Picture("ResultBack", result);
-        resultController.otherObject = new[] { Picture("Clear", result, 0, 300), Press("NEXT", result, 0, 0, resultController.TouchButtonNext), Press("STAGE_SELECT", result, 0, -200, resultController.TouchButtonStageSelect) };
+        GameObject next = Press("NEXT", result, 0, 0);
+        GameObject select = Press("STAGE_SELECT", result, 0, -200);
+        Click(next, resultController.TouchButtonNext);
+        Click(select, resultController.TouchButtonStageSelect);
+        resultController.otherObject = new[] { Picture("Clear", result, 0, 300), next, select };
 
         map.prefabPanel = Engine.Prefab("Panel");
         map.prefabPanel.AddComponent<Image>().sprite = Art("panel");
