@@ -20,8 +20,9 @@ public class DebugText : MonoBehaviour
             pos.x = 20;
             pos.y = -20 * i - 20;
 
-            //worldPosition
-            debugText[i] = GameObject.Instantiate(prefabDebugText) as GameObject;
+            // Kept as the position within the canvas
+            debugText[i] = GameObject.Instantiate(prefabDebugText, pos, Quaternion.identity) as GameObject;
+            debugText[i].transform.SetParent(parentCanvas.transform, false);
         }
     }
 

@@ -23,9 +23,9 @@ public class EnlargeSprite : MonoBehaviour
     {
         Vector3 scale = transform.localScale;
 
-        // Grows from zero at scaleSpeed per second; at 3 it reaches 1 in about a third of a
-        // second, then sets scaleFlag.
-        if (scale.x < 1.0f || scale.y < 1.0f)
+        // Grows from zero at scaleSpeed per second until it reaches initScale.x (at 3 it reaches 1
+        // in about a third of a second), then sets scaleFlag.
+        if (scale.x < initScale.x || scale.y < initScale.x)
         {
             scale.x += Time.deltaTime * scaleSpeed;
             scale.y = scale.x;

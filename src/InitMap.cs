@@ -241,6 +241,7 @@ public class InitMap : MonoBehaviour {
         }
 
         gameController.stageMapDatas = readStringCSV(www.text);
+        www.Dispose();
     }
 
 }

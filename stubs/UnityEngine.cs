@@ -117,7 +117,7 @@ namespace UnityEngine
     }
 
     /// <summary>Reads a jar:file://APK!/ENTRY URL as the file ENTRY beside the build (an Android build packs it in its APK).</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         public bool isDone = true;
         public string text;
@@ -126,6 +126,7 @@ namespace UnityEngine
             string[] parts = url.Substring("jar:file://".Length).Split("!/");
             text = File.ReadAllText(Path.Combine(parts[0], parts[1]));
         }
+        public void Dispose() { }
     }
 
     /// <summary>The leaderboard service: keeps the scores reported and prints them when shown.</summary>

@@ -60,6 +60,10 @@ public class MiscTests
         Assert.InRange(grow.transform.localScale.x, 0.01f, 0.1f);
         Frames(0.5f);
         Assert.Equal((1f, true), (grow.transform.localScale.x, grow.scaleFlag));
+        grow = new GameObject("Grow").AddComponent<EnlargeSprite>();
+        grow.initScale = new Vector3(2, 2, 2);
+        Frames(1);
+        Assert.Equal((2f, true), (grow.transform.localScale.x, grow.scaleFlag));
 
         var press = Play.Get<EventTrigger>("START");
         press.OnPointerDown(new PointerEventData());
@@ -150,6 +154,7 @@ public class MiscTests
         new GameObject("Edit").AddComponent<EditController>();
         var debug = new GameObject("Debug").AddComponent<DebugText>();
         debug.prefabDebugText = Engine.Prefab("DebugLine");
+        debug.parentCanvas = Play.Find("Canvas");
         debug.debugText = new GameObject[3];
         Frames(1 / 60f);
         Assert.Contains("1,1,1,1,1\n1,0,0,0,1\n1,0,0,0,1\n1,0,0,0,1\n1,1,1,1,1", Play.Printed());
