@@ -126,6 +126,7 @@ namespace UnityEngine
             string[] parts = url.Substring("jar:file://".Length).Split("!/");
             text = File.ReadAllText(Path.Combine(parts[0], parts[1]));
         }
+        /// <summary>The file is read whole in the constructor, so nothing is left to release.</summary>
         public void Dispose() { }
     }
 
