@@ -36,14 +36,14 @@ public class InitMap : MonoBehaviour {
         // shorter row throws when indexed, and a longer one has its extra values ignored.
         var textArray = str.Split( new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries );
         var del = new[] { ',' };
-        var columns = textArray.Length;
-        var rows = textArray[0].Split( del, StringSplitOptions.RemoveEmptyEntries).Length;
+        var rows = textArray.Length;
+        var columns = textArray[0].Split( del, StringSplitOptions.RemoveEmptyEntries).Length;
 
-        for (int i = 0; i < columns; i++ )
+        for (int i = 0; i < rows; i++ )
         {
             var list = new List<int>();
             var charas = textArray[i].Split( del, StringSplitOptions.RemoveEmptyEntries );
-            for (int n = 0; n < rows; n++)
+            for (int n = 0; n < columns; n++)
             {
                 var chara = charas[n];
                 list.Add(int.Parse(chara));
@@ -63,11 +63,10 @@ public class InitMap : MonoBehaviour {
         List<int> ret = new List<int>();
         var textArray = str.Split( new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries );
         var del = new[] { ',' };
-        var columns = textArray.Length;
-        var rows = textArray[0].Split( del, StringSplitOptions.RemoveEmptyEntries).Length;
+        var columns = textArray[0].Split( del, StringSplitOptions.RemoveEmptyEntries).Length;
 
         var charas = textArray[0].Split( del, StringSplitOptions.RemoveEmptyEntries );
-        for (int n = 0; n < rows; n++)
+        for (int n = 0; n < columns; n++)
         {
             var chara = charas[n];
             ret.Add(int.Parse(chara));
