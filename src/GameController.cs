@@ -315,7 +315,7 @@ public class GameController : MonoBehaviour
         return flag;
     }
     //--------------------------------------------------------------
-    private int GetColor(CELL cell)
+    private int GetPanelIndex(CELL cell)
     {
         int n = -1;
         for(int i = 0; i < tblPanel.Count; i++)
@@ -753,7 +753,7 @@ public class GameController : MonoBehaviour
                             }
                             // The line starts at the old end cell and grows toward the new one,
                             // taking that old cell's panel colour.
-                            int colorIndex = GetColor(cell);
+                            int colorIndex = GetPanelIndex(cell);
                             var LineClone = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
                             Vector3 posLine = CalcPostion(cell);
                             LineClone.transform.SetParent(parentLine.transform,false);

@@ -168,11 +168,11 @@ public class InitMap : MonoBehaviour {
                     cellSet.x = n;
                     cellSet.y = i;
 
-                    GameObject prefab = null;
+                    GameObject panel = null;
                     if (data == 1)
                     {
-                        prefab = Instantiate(prefabPanel, Vector3.zero, Quaternion.identity) as GameObject;
-                        prefab.GetComponent<PanelAnime>().cell = cellSet;
+                        panel = Instantiate(prefabPanel, Vector3.zero, Quaternion.identity) as GameObject;
+                        panel.GetComponent<PanelAnime>().cell = cellSet;
                         
                         // The start cell is put on the path here, so the path begins with one
                         // entry and the stage cannot be cleared until every other panel is added.
@@ -180,29 +180,29 @@ public class InitMap : MonoBehaviour {
                         
                         initPos = cellSet;
                         gameController.initPos = cellSet;
-                        prefab.GetComponent<PanelColor>().SetText(string.Empty);
+                        panel.GetComponent<PanelColor>().SetText(string.Empty);
                     }
                     else
                     {
                         if(data == goalnum)
                         {
-                            prefab = Instantiate(prefabGoal, Vector3.zero, Quaternion.identity) as GameObject;
-                            prefab.GetComponent<PanelAnime>().cell = cellSet;
+                            panel = Instantiate(prefabGoal, Vector3.zero, Quaternion.identity) as GameObject;
+                            panel.GetComponent<PanelAnime>().cell = cellSet;
                         }
                         else
                         {
                             // A numbered panel shows its value minus one; ShowHint compares this
                             // shown number with the hint count.
                             int num = data - 1;
-                            prefab = Instantiate(prefabPanel, Vector3.zero, Quaternion.identity) as GameObject;
-                            prefab.GetComponent<PanelAnime>().cell = cellSet;
-                            prefab.GetComponent<PanelColor>().SetText(num.ToString());
+                            panel = Instantiate(prefabPanel, Vector3.zero, Quaternion.identity) as GameObject;
+                            panel.GetComponent<PanelAnime>().cell = cellSet;
+                            panel.GetComponent<PanelColor>().SetText(num.ToString());
                         }
                     }
 
-                    SetGameObject(prefab,cellSet);
+                    SetGameObject(panel,cellSet);
 
-                    gameController.tblPanel.Add(prefab);
+                    gameController.tblPanel.Add(panel);
                     gameController.panelCount++;
                 }
             }

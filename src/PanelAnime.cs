@@ -30,29 +30,29 @@ public class PanelAnime : MonoBehaviour {
 		if (!this.animeFlag)
 			return;
 
-		Vector3 pos = this.rectTransform.localScale;
+		Vector3 scale = this.rectTransform.localScale;
 		if (this.count % 2 == 0) {
-			pos.x += Time.deltaTime * speed;
-			if (pos.x > scaleMax) {
-				pos.x = scaleMax;
+			scale.x += Time.deltaTime * speed;
+			if (scale.x > scaleMax) {
+				scale.x = scaleMax;
 				this.count++;
 			}
 		} else {
-			pos.x -= Time.deltaTime * speed;
-			if (pos.x < 1.0f) {
-				pos.x = 1.0f;
+			scale.x -= Time.deltaTime * speed;
+			if (scale.x < 1.0f) {
+				scale.x = 1.0f;
 				this.count++;
 			}
 		}
-		pos.y = pos.x;
-		this.rectTransform.localScale = pos;
+		scale.y = scale.x;
+		this.rectTransform.localScale = scale;
 
 		if (this.count >= countMax) {
 			this.animeFlag = false;
 			this.count = 0;
-			pos.x = 1.0f;
-			pos.y = 1.0f;
-			this.rectTransform.localScale = pos;
+			scale.x = 1.0f;
+			scale.y = 1.0f;
+			this.rectTransform.localScale = scale;
 		}
 	}
 }
