@@ -23,7 +23,7 @@ public class AddManager : MonoBehaviour {
 
 		GameObject objI = GameObject.FindGameObjectWithTag ("ImobileShow");
 		if (!objI) {
-			GameObject pref = Instantiate (prefabImobileShow) as GameObject;
+			GameObject pref = Instantiate (prefabImobileShow);
 			DontDestroyOnLoad (pref);
 		}
 	}

@@ -21,7 +21,7 @@ public class DebugText : MonoBehaviour
             pos.y = -20 * i - 20;
 
             // Kept as the position within the canvas
-            debugText[i] = GameObject.Instantiate(prefabDebugText, pos, Quaternion.identity) as GameObject;
+            debugText[i] = GameObject.Instantiate(prefabDebugText, pos, Quaternion.identity);
             debugText[i].transform.SetParent(parentCanvas.transform, false);
         }
     }

@@ -106,8 +106,8 @@ public class GameController : MonoBehaviour
     //マップ上の座標を現在座標に変更する
     public Vector3 CalcPostion(CELL cell)
     {
-        float dx = (float)(width - 1) * 0.5f;
-        float dy = (float)(height - 1) * 0.5f;
+        float dx = (width - 1) * 0.5f;
+        float dy = (height - 1) * 0.5f;
         Vector3 pos = new Vector3((cell.x - dx) * 100, (cell.y - dy) * -100 + 100, 0);
         return pos;
     }
@@ -128,8 +128,7 @@ public class GameController : MonoBehaviour
         if (PlayerPrefs.GetInt(strKey) == 0)
         {
             PlayerPrefs.SetInt(strTotal, PlayerPrefs.GetInt(strTotal) + 1);
-            string id = string.Empty;
-            id = DataManager.Instance.googlePlayId;
+            string id = DataManager.Instance.googlePlayId;
             RankingUtility.SendScore(id, DataManager.Instance.stageNum + 1);
         }
 
@@ -192,8 +191,7 @@ public class GameController : MonoBehaviour
         tbl.RemoveAt(tbl.Count - 1);
         GameObject.Destroy(tblLine[tblLine.Count-1]);
         tblLine.RemoveAt(tblLine.Count-1);
-        CELL cell = new CELL();
-        cell = tbl[tbl.Count - 1];
+        CELL cell = tbl[tbl.Count - 1];
         Vector3 pos = CalcPostion(cell);
         playerController.lastPos = pos;
         player.GetComponent<RectTransform>().localPosition = pos;
@@ -289,10 +287,8 @@ public class GameController : MonoBehaviour
         if (count > 1)
         {
             DIR dirLast = DIR.DIR_NONE;
-            CELL cell1 = new CELL();
-            CELL cell2 = new CELL();
-            cell1 = tbl[count - 1];
-            cell2 = tbl[count - 2];
+            CELL cell1 = tbl[count - 1];
+            CELL cell2 = tbl[count - 2];
 
             // When x values match the step was vertical, so this branch compares x values that are
             // equal and always yields DIR_LEFT.
@@ -543,10 +539,8 @@ public class GameController : MonoBehaviour
             return DIR.DIR_NONE;
         }
         int count = tbl.Count - 1;
-        CELL cell1 = new CELL();
-        CELL cell2 = new CELL();
-        cell1 = tbl[count];
-        cell2 = tbl[count - 1];
+        CELL cell1 = tbl[count];
+        CELL cell2 = tbl[count - 1];
 
         if ( cell1.x > cell2.x && cell1.y == cell2.y )
         {
@@ -606,13 +600,12 @@ public class GameController : MonoBehaviour
 			{
                 //線を伸ばせるかチェック
                 var n = tbl.Count-1;
-                CELL cell = new CELL();
-                cell = tbl[n];
+                CELL cell = tbl[n];
 
                 //現在線を伸ばせるか調べる
-                CELL cell1 = new CELL();
-                CELL cell2 = new CELL();
-                CELL nextCell = new CELL();
+                CELL cell1;
+                CELL cell2;
+                CELL nextCell;
 
                 tblCheck.Clear();
                 nextCell = CheckCell(cell.x + 1, cell.y, DIR.DIR_RIGHT);
@@ -754,7 +747,7 @@ public class GameController : MonoBehaviour
                             // The line starts at the old end cell and grows toward the new one,
                             // taking that old cell's panel colour.
                             int colorIndex = GetPanelIndex(cell);
-                            var LineClone = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+                            var LineClone = Instantiate(prefab, Vector3.zero, Quaternion.identity);
                             Vector3 posLine = CalcPostion(cell);
                             LineClone.transform.SetParent(parentLine.transform,false);
                             LineClone.GetComponent<RectTransform>().localPosition = posLine;
@@ -813,8 +806,8 @@ public class GameController : MonoBehaviour
                     {
                         if (tblCheck.Count > 0)
                         {
-                            CELL cell3 = new CELL();
-                            CELL cell4 = new CELL();
+                            CELL cell3;
+                            CELL cell4;
                             for (int i = 0; i < tblPanel.Count; i++)
                             {
                                 var panel = tblPanel[i].GetComponent<PanelAnime>();

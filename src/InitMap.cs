@@ -171,7 +171,7 @@ public class InitMap : MonoBehaviour {
                     GameObject panel = null;
                     if (data == 1)
                     {
-                        panel = Instantiate(prefabPanel, Vector3.zero, Quaternion.identity) as GameObject;
+                        panel = Instantiate(prefabPanel, Vector3.zero, Quaternion.identity);
                         panel.GetComponent<PanelAnime>().cell = cellSet;
                         
                         // The start cell is put on the path here, so the path begins with one
@@ -186,7 +186,7 @@ public class InitMap : MonoBehaviour {
                     {
                         if(data == goalnum)
                         {
-                            panel = Instantiate(prefabGoal, Vector3.zero, Quaternion.identity) as GameObject;
+                            panel = Instantiate(prefabGoal, Vector3.zero, Quaternion.identity);
                             panel.GetComponent<PanelAnime>().cell = cellSet;
                         }
                         else
@@ -194,7 +194,7 @@ public class InitMap : MonoBehaviour {
                             // A numbered panel shows its value minus one; ShowHint compares this
                             // shown number with the hint count.
                             int num = data - 1;
-                            panel = Instantiate(prefabPanel, Vector3.zero, Quaternion.identity) as GameObject;
+                            panel = Instantiate(prefabPanel, Vector3.zero, Quaternion.identity);
                             panel.GetComponent<PanelAnime>().cell = cellSet;
                             panel.GetComponent<PanelColor>().SetText(num.ToString());
                         }
@@ -211,7 +211,7 @@ public class InitMap : MonoBehaviour {
         // The player is only created when the map has a start cell.
         if(initPos.x != -1 && initPos.y != -1)
         {
-            var obj = Instantiate(prefabPlayer, Vector3.zero, Quaternion.identity) as GameObject;
+            var obj = Instantiate(prefabPlayer, Vector3.zero, Quaternion.identity);
             SetGameObject(obj,initPos);
             gameController.player = obj;
             gameController.playerController = obj.GetComponent<PlayerController>();
@@ -225,12 +225,11 @@ public class InitMap : MonoBehaviour {
 
     private void LoadStage()
     {
-        string path = string.Empty;
         var fileName = string.Format("map_{0:S}_{1:D4}.txt", DataManager.Instance.strMode, DataManager.Instance.stageNum + 1);
 
         // Android stores assets inside the APK, so the file is read through a jar URL with WWW
         // instead of a plain file path.
-        path = "jar:file://" + Application.dataPath + "!/assets/" + fileName;
+        string path = "jar:file://" + Application.dataPath + "!/assets/" + fileName;
 
         WWW www = new WWW(path);
         // Blocks until the request finishes so the map is ready before the board is built from it.
